@@ -34,8 +34,7 @@ public class BulletPack : MonoBehaviour
 			random = Random.Range(500,700);
 			randomHeight = Random.Range(4,5);
 			transform.position = new Vector3 (transform.position.x , randomHeight ,transform.position.z);
-			// Height is added again here, so a collected pack sits at y 8.
-			transform.position +=new Vector3(0 , randomHeight , random);
+			transform.position +=new Vector3(0 , 0 , random);
 		}
 	}
 }

@@ -222,9 +222,8 @@ void OnDestroy()
 		}
 		
 		float scalar = Vector3.Dot(transform.forward, transform.parent.forward);
-		// Rounding past 1 makes Acos return NaN, which fails the arc test, hiding the crosshair.
 		scalar /=transform.forward.magnitude * transform.parent.forward.magnitude;
-		float arc_rad = Mathf.Acos(scalar);
+		float arc_rad = Mathf.Acos(Mathf.Clamp(scalar, -1f, 1f));
 		angle = arc_rad * 180.0f/3.1415927f;
 			
 		if(angle >=0 && angle <=22)
