@@ -32,11 +32,12 @@ public class TouchHandler : MonoBehaviour
 		// The mouse is one more finger, so the buttons work off the phone too.
 		if(!stimulateMouseTouches)
 			return;
-		if(Input.GetMouseButton(0))
+		bool down = Input.GetMouseButton(0);
+		if(down)
 			Raise(!mouseDown ? TouchPhase.Began : Input.mousePosition == mousePos ? TouchPhase.Stationary : TouchPhase.Moved, mouseFID, Input.mousePosition);
 		else if(mouseDown)
 			Raise(TouchPhase.Ended, mouseFID, Input.mousePosition);
-		mouseDown = Input.GetMouseButton(0);
+		mouseDown = down;
 		mousePos = Input.mousePosition;
 	}
 
