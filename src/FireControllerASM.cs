@@ -218,13 +218,12 @@ void OnDestroy()
 			bulletDirection=hit.point-launcher.position;
 		}else
 		{
-			bulletDirection=new Vector3(0,0,0);
+			bulletDirection=Vector3.zero;
 		}
 		
 		float scalar = Vector3.Dot(transform.forward, transform.parent.forward);
 		scalar /=transform.forward.magnitude * transform.parent.forward.magnitude;
-		float arc_rad = Mathf.Acos(Mathf.Clamp(scalar, -1f, 1f));
-		angle = arc_rad * 180.0f/3.1415927f;
+		angle = Mathf.Acos(Mathf.Clamp(scalar, -1f, 1f)) * Mathf.Rad2Deg;
 			
 		if(angle >=0 && angle <=22)
 		{

@@ -40,7 +40,7 @@ public class FireControllerBullet : MonoBehaviour {
 		}
 		else
 		{
-			bulletDirection = new Vector3(0f, 0f, 0f);
+			bulletDirection = Vector3.zero;
 		}
 		
 
@@ -79,9 +79,8 @@ public class FireControllerBullet : MonoBehaviour {
 
 		float dotpro = Vector3.Dot (transform.forward, transform.parent.forward);
 		dotpro /= transform.forward.magnitude * transform.parent.forward.magnitude;
-		float acs = Mathf.Acos (Mathf.Clamp (dotpro, -1f, 1f));
-		// Radians to degrees; a normalised dot of about 0.927 gives about 22 degrees.
-		angle = acs * 180 / 3.14159265359f;
+		// A normalised dot of about 0.927 gives about 22 degrees.
+		angle = Mathf.Acos (Mathf.Clamp (dotpro, -1f, 1f)) * Mathf.Rad2Deg;
 		if (angle >= 0 && angle <= 22)
 			Crosshair.gameObject.renderer.enabled = true;
 		else
