@@ -10,9 +10,8 @@ public class SmoothFollowBB1 : MonoBehaviour {
 	void LateUpdate () {
 		if(!target)
 			return;
-		// Subtracting the negated offset places the camera distance units ahead of the target and
-		// 1 unit below, looking back at it.
-		transform.position = target.position - (-(target.forward.normalized*distance)) + new Vector3(0, -1, 0);
+		// The camera sits distance units ahead of the target and 1 unit below, looking back at it.
+		transform.position = target.position + target.forward.normalized*distance + new Vector3(0, -1, 0);
 		transform.LookAt(target);
 	}
 }
