@@ -9,7 +9,7 @@ public class AccelerometerCalibrator : MonoBehaviour
 	{
 		FirstInput = Vector3.zero;
 		// Until this fires 0.2 seconds in, raw acceleration passes through uncalibrated.
-		Invoke("FC",0.2f);
+		Invoke("FirstCalibrate",0.2f);
 	}
 
 	void Update ()
@@ -22,7 +22,7 @@ public class AccelerometerCalibrator : MonoBehaviour
 		FirstInput = Input.acceleration;
 	}
 	
-	void FC()
+	void FirstCalibrate()
 	{
 		Calliberate();
 	}
